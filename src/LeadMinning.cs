@@ -15,8 +15,6 @@ namespace TheLitleMods
         {
             base.Destroy(mode);
 
-            Thing thing;
-
             // Any other mode, such as Vanish, ends here with no sound and no drop.
             if (mode != DestroyMode.Kill)
             {
@@ -28,7 +26,7 @@ namespace TheLitleMods
             // Rand.Value lies in [0, 1), so a drop chance of 1 always drops and 0 never does.
             if (this.def.building.mineableThing != null && Rand.Value < this.def.building.mineableDropChance)
             {
-                thing = ThingMaker.MakeThing(this.def.building.mineableThing, null);
+                Thing thing = ThingMaker.MakeThing(this.def.building.mineableThing, null);
 
                 if (thing.def.stackLimit == 1)
                 {
